@@ -1,0 +1,21 @@
+using UnityEngine;
+using RALNOFEN.Utility;
+using RALNOFEN.Users;
+using RALNOFEN.IO.Logging;
+using LightJson;
+using Study;
+using RALNOFEN.UI.Elements.Graph2D;
+
+namespace Vision {
+  /// <summary>
+  /// MAX follows the real stimulus types and can serve as a count of them.
+  /// </summary>
+  public enum StimulusLogType {
+    Gabor,
+    Shape,
+    Gaussian,
+    Noise,
+    ScratchyNoise,
+    MAX,
+  }
+}
