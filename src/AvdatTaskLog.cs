@@ -1,8 +1,8 @@
 using System;
 
-using BGC.IO.Logging;
-using BGC.Utility;
-using BGC.Users;
+using RALNOFEN.IO.Logging;
+using RALNOFEN.Utility;
+using RALNOFEN.Users;
 using LightJson;
 using Study;
 
@@ -16,8 +16,8 @@ public class AvdatTaskLog : Logger
     public AvdatTaskLog() : base(
         ApplicationData.Name, ApplicationData.Version,
         PlayerData.LoggingName,
-        BGCScience.Organization, BGCScience.Study, SettingsMenu.BatteryNumber, new int[] { SettingsMenu.RunNumber },
-        BGCScience.PushLogs)
+        RALNOFENScience.Organization, RALNOFENScience.Study, SettingsMenu.BatteryNumber, new int[] { SettingsMenu.RunNumber },
+        RALNOFENScience.PushLogs)
     { }
 
     /// <summary>

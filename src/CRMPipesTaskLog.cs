@@ -1,6 +1,6 @@
-using BGC.IO.Logging;
-using BGC.Users;
-using BGC.Utility;
+using RALNOFEN.IO.Logging;
+using RALNOFEN.Users;
+using RALNOFEN.Utility;
 using LightJson;
 using Stimuli.SpatialRelease;
 using Study;
@@ -21,8 +21,8 @@ public class CRMPipesTaskLog : Logger
     public CRMPipesTaskLog(string name, Stimuli.AssessmentInfo assessment, JsonObject scriptContext) : base(
         ApplicationData.Name, ApplicationData.Version,
         PlayerData.LoggingName,
-        BGCScience.Organization, BGCScience.Study, SettingsMenu.BatteryNumber, new int[] { SettingsMenu.RunNumber },
-        BGCScience.PushLogs)
+        RALNOFENScience.Organization, RALNOFENScience.Study, SettingsMenu.BatteryNumber, new int[] { SettingsMenu.RunNumber },
+        RALNOFENScience.PushLogs)
     {
         Name = name;
 

@@ -1,5 +1,5 @@
-using BGC.IO.Logging;
-using BGC.Users;
+using RALNOFEN.IO.Logging;
+using RALNOFEN.Users;
 using LightJson;
 using Study;
 
@@ -22,8 +22,8 @@ public class CustomSelectionTaskLog : Logger
     public CustomSelectionTaskLog(string name, Stimuli.AssessmentInfo assessment, JsonObject scriptContext) : base(
         ApplicationData.Name, ApplicationData.Version,
         PlayerData.LoggingName,
-        BGCScience.Organization, BGCScience.Study, SettingsMenu.BatteryNumber, new int[] { SettingsMenu.RunNumber },
-        BGCScience.PushLogs)
+        RALNOFENScience.Organization, RALNOFENScience.Study, SettingsMenu.BatteryNumber, new int[] { SettingsMenu.RunNumber },
+        RALNOFENScience.PushLogs)
     {
         Name = name;
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
-using BGC.IO.Logging;
-using BGC.Users;
+using RALNOFEN.IO.Logging;
+using RALNOFEN.Users;
 using LightJson;
 using Study;
 
@@ -21,8 +21,8 @@ public class DialTaskLog : Logger
     public DialTaskLog(string name, Stimuli.AssessmentInfo assessment, JsonObject scriptContext) : base(
         ApplicationData.Name, ApplicationData.Version,
         PlayerData.LoggingName,
-        BGCScience.Organization, BGCScience.Study, SettingsMenu.BatteryNumber, new int[] { SettingsMenu.RunNumber },
-        BGCScience.PushLogs)
+        RALNOFENScience.Organization, RALNOFENScience.Study, SettingsMenu.BatteryNumber, new int[] { SettingsMenu.RunNumber },
+        RALNOFENScience.PushLogs)
     {
         Name = name;
 

@@ -1,8 +1,8 @@
 using System;
 
-using BGC.IO.Logging;
-using BGC.Users;
-using BGC.Utility;
+using RALNOFEN.IO.Logging;
+using RALNOFEN.Users;
+using RALNOFEN.Utility;
 using LightJson;
 using Study;
 
@@ -20,8 +20,8 @@ public class NearTransferLog : Logger
     public NearTransferLog() : base(
         ApplicationData.Name, ApplicationData.Version,
         PlayerData.LoggingName,
-        BGCScience.Organization, BGCScience.Study, SettingsMenu.BatteryNumber, new int[] { SettingsMenu.RunNumber },
-        BGCScience.PushLogs)
+        RALNOFENScience.Organization, RALNOFENScience.Study, SettingsMenu.BatteryNumber, new int[] { SettingsMenu.RunNumber },
+        RALNOFENScience.PushLogs)
     { }
 
     /// <summary>

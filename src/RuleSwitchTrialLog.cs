@@ -27,7 +27,7 @@ public class RuleSwitchTrialLog : Logger {
 		// Values in LogRuleSwitchTrial are pushed in this exact order, so adding or moving a
 		// column here means changing the push in the same way.
 		mapping.Add("Trial", new JsonArray {
-			"Evemt", "Stage", "Trial", "ProblemType",
+			"Event", "Stage", "Trial", "ProblemType",
 			"TargetColor", "TargetShape", "IsCongruent",
 			"ResponseColor", "ResponseShape", "IsCorrect",
 			"IsSwitchTrial", "PresentationTime", "ResponseTime",

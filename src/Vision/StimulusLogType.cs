@@ -4,7 +4,6 @@ using RALNOFEN.Users;
 using RALNOFEN.IO.Logging;
 using LightJson;
 using Study;
-using RALNOFEN.UI.Elements.Graph2D;
 
 namespace Vision {
   /// <summary>

@@ -2,7 +2,6 @@ using System;
 using LightJson;
 using UnityEngine;
 
-using ColorClasses;
 using RALNOFEN.Utility;
 using RALNOFEN.IO.Logging;
 

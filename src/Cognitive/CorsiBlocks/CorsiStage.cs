@@ -1,0 +1,11 @@
+namespace Cognitive.CorsiBlocks {
+  public enum CorsiTask {
+    Forward,
+    Backward
+  }
+
+  public enum CorsiStage {
+    Practice,
+    Test
+  }
+}

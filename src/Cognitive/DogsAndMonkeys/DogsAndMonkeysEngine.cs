@@ -1,0 +1,9 @@
+namespace Cognitive.DogsAndMonkeys {
+  public class DogsAndMonkeysEngine {
+    public enum Stage {
+      Dogs,
+      Monkeys,
+      Mixed
+    }
+  }
+}

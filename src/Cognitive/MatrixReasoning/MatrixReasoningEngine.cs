@@ -1,0 +1,8 @@
+namespace Cognitive.MatrixReasoning {
+  public class MatrixReasoningEngine {
+    public enum Stage {
+      Practice,
+      Test
+    }
+  }
+}

@@ -1,0 +1,8 @@
+public class D2Engine
+{
+    public enum StimSet
+    {
+        Letters,
+        Symbols
+    }
+}

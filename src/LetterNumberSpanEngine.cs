@@ -1,0 +1,8 @@
+public class LetterNumberSpanEngine
+{
+    public enum Stage
+    {
+        Practice,
+        Test
+    }
+}

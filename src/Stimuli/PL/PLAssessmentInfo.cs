@@ -1,0 +1,7 @@
+namespace Stimuli.PL
+{
+    public class PLAssessmentInfo : AssessmentInfo
+    {
+        public PLAssessmentInfo(string name) : base(name) { }
+    }
+}
