@@ -17,7 +17,7 @@ using Xunit;
 /// <summary>
 /// One test a log class, each called as its task calls it.
 /// </summary>
-public partial class TaskLogTests
+public partial class TaskLogTests : IDisposable
 {
     private static readonly JsonObject Parameters = new JsonObject { { "Level", 2 } };
     private static readonly JsonObject ScriptContext = new JsonObject { { "Script", "s1" } };
@@ -37,6 +37,14 @@ public partial class TaskLogTests
         SettingsMenu.RunNumber = 5;
         VisualCalibration.Distance = 57.5;
         VisualCalibration.DPI = 96;
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(Logger.LogDirectory))
+        {
+            Directory.Delete(Logger.LogDirectory, true);
+        }
     }
 
     private static SpatialReleaseTrackInfo Track(SelectionColor color, SelectionNumber number, TalkerLanguage language) =>
