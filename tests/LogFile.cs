@@ -22,9 +22,9 @@ public class LogFile
     }
 
     /// <summary>
-    /// A header entry as its JSON text.
+    /// Header entries as their JSON text, joined as a row's values are.
     /// </summary>
-    public string Field(string key) => Header.GetProperty(key).GetRawText();
+    public string Field(params string[] keys) => string.Join("|", keys.Select(key => Header.GetProperty(key).GetRawText()));
 
     /// <summary>
     /// The column names of one row layout, joined as a row's values are.

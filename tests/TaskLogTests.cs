@@ -92,10 +92,9 @@ public partial class TaskLogTests : IDisposable
         var file = new LogFile();
         Assert.StartsWith("Grid1_", Path.GetFileName(file.Path));
         Assert.Equal(@"""Trainer""|""1.2""|""player7""|""Lab""|""Pilot""|4|[5]|true|""Grid1""|""|""",
-            string.Join("|", file.Field("ApplicationName"), file.Field("ApplicationVersion"), file.Field("UserName"), file.Field("Organization"), file.Field("Study"),
-                file.Field("BatteryNumber"), file.Field("RunNumbers"), file.Field("PushLogs"), file.Field("LogName"), file.Field("Delimiter")));
+            file.Field("ApplicationName", "ApplicationVersion", "UserName", "Organization", "Study", "BatteryNumber", "RunNumbers", "PushLogs", "LogName", "Delimiter"));
         Assert.Equal(@"{""TargetColor"":{""0"":""Blue"",""1"":""Red"",""2"":""White"",""3"":""Green""},""ResponseColor"":{""0"":""Blue"",""1"":""Red"",""2"":""White"",""3"":""Green""}}", file.Field("ValueMapping"));
-        Assert.Equal(@"""CRM Grid""|{""Name"":""CRM""}|{""Script"":""s1""}", string.Join("|", file.Field("TaskType"), file.Field("Assessment"), file.Field("ScriptContext")));
+        Assert.Equal(@"""CRM Grid""|{""Name"":""CRM""}|{""Script"":""s1""}", file.Field("TaskType", "Assessment", "ScriptContext"));
         Assert.Equal("Trial|TargetColor|TargetNumber|ResponseColor|ResponseNumber|CorrectResponse|PresentationTime|ResponseTime|Parameters|AlgorithmMetaData|TargetInfo|MaskerAInfo|MaskerBInfo", file.Columns("default"));
         Assert.Equal(@"2|1|3|1|4|False|1.5|2.75|{""Level"":2}|{}|{""Color"":""Red"",""Number"":3,""Language"":""English""}|{""Color"":""White"",""Number"":1,""Language"":""English""}|{""Color"":""Green"",""Number"":8,""Language"":""Spanish""}", file.Rows[0]);
     }
@@ -165,7 +164,7 @@ public partial class TaskLogTests : IDisposable
     {
         new CustomSelectionTaskLog("Custom1", new AssessmentInfo("Pick"), ScriptContext).LogCustomSelectionTrial(1, 2.5, 3, Parameters);
         var file = new LogFile();
-        Assert.Equal(@"""Custom Selection""|{""Name"":""Pick""}", file.Field("TaskType") + "|" + file.Field("Assessment"));
+        Assert.Equal(@"""Custom Selection""|{""Name"":""Pick""}", file.Field("TaskType", "Assessment"));
         Assert.Equal("Trial|SubmissionTime|Response|Parameters", file.Columns("default"));
         Assert.Equal(@"1|2.5|3|{""Level"":2}", file.Rows[0]);
     }
@@ -401,7 +400,7 @@ public partial class TaskLogTests : IDisposable
     {
         new YesNoTaskLog("YesNo1", new AssessmentInfo("YN"), ScriptContext).LogYesNoTrial(1, 0, true, 1.5, 2.5, 3.5, Parameters);
         var file = new LogFile();
-        Assert.Equal(@"""Yes/No""|{""Name"":""YN""}", file.Field("TaskType") + "|" + file.Field("Assessment"));
+        Assert.Equal(@"""Yes/No""|{""Name"":""YN""}", file.Field("TaskType", "Assessment"));
         Assert.Equal("Trial|Response|IsCatch|PresentationTime|ResponseWindowStartTime|ResponseTime|Parameters", file.Columns("default"));
         Assert.Equal(@"1|0|True|1.5|2.5|3.5|{""Level"":2}", file.Rows[0]);
     }
@@ -411,7 +410,7 @@ public partial class TaskLogTests : IDisposable
     {
         new PL.ABTaskLog("AB1", new PLAssessmentInfo("AB"), ScriptContext).LogABTrial(1, 0, 1, false, 4, 0.5, 0.1, 0.2, 0.3, 1, 2, 3, 4, Parameters);
         var file = new LogFile();
-        Assert.Equal(@"""AB Task""|57.5|96", string.Join("|", file.Field("TaskType"), file.Field("Distance"), file.Field("DPI")));
+        Assert.Equal(@"""AB Task""|57.5|96", file.Field("TaskType", "Distance", "DPI"));
         Assert.Equal("Trial|Target|Response|Correct|SpatialFrequency|Contrast|Noise|Dither|Phase|FixationTime|PresentationTime|ResponseTime|FeedbackTime|Parameters", file.Columns("default"));
         Assert.Equal(@"1|0|1|False|4|0.5|0.1|0.2|0.3|1|2|3|4|{""Level"":2}", file.Rows[0]);
     }
@@ -421,7 +420,7 @@ public partial class TaskLogTests : IDisposable
     {
         new PL.LandoltCTaskLog("Landolt1", new PLAssessmentInfo("LC"), ScriptContext).LogLandoltCTrial(1, 2, 3, false, 0.5, 0.25, 0.75, 90, 1, 2, 3, 4, Parameters);
         var file = new LogFile();
-        Assert.Equal(@"""Landolt C Task""|57.5|96", string.Join("|", file.Field("TaskType"), file.Field("Distance"), file.Field("DPI")));
+        Assert.Equal(@"""Landolt C Task""|57.5|96", file.Field("TaskType", "Distance", "DPI"));
         Assert.Equal("Trial|Target|Response|Correct|Size|Contrast|Color|Orientation|FixationTime|PresentationTime|ResponseTime|FeedbackTime|Parameters", file.Columns("default"));
         Assert.Equal(@"1|2|3|False|0.5|0.25|0.75|90|1|2|3|4|{""Level"":2}", file.Rows[0]);
     }
@@ -431,7 +430,7 @@ public partial class TaskLogTests : IDisposable
     {
         new PL.PeripheryTaskLog("Periphery1", new PLAssessmentInfo("PR"), ScriptContext).LogPeripheryTrial(1, 2, 3, 4, true, 5, 0.5, 0.1, 0.2, 0.3, 45, 6, 7, 8, 9, 10, 11, 12, Parameters);
         var file = new LogFile();
-        Assert.Equal(@"""Periphery Task""|57.5|96", string.Join("|", file.Field("TaskType"), file.Field("Distance"), file.Field("DPI")));
+        Assert.Equal(@"""Periphery Task""|57.5|96", file.Field("TaskType", "Distance", "DPI"));
         Assert.Equal("Trial|TargetPosition|TargetOrientation|ResponseOrientation|Correct|SpatialFrequency|Contrast|Noise|Dither|Phase|Orientation|FixationTime|CueTime|CueHiddenTime|FixationHiddenTime|PresentationTime|ResponseTime|FeedbackTime|Parameters", file.Columns("default"));
         Assert.Equal(@"1|2|3|4|True|5|0.5|0.1|0.2|0.3|45|6|7|8|9|10|11|12|{""Level"":2}", file.Rows[0]);
     }
@@ -441,7 +440,7 @@ public partial class TaskLogTests : IDisposable
     {
         new PL.TLTaskLog("TL1", new PLAssessmentInfo("TL"), ScriptContext).LogTLTrial(1, 2, 3, 4, false, 5, 6, 7, 8, 9, 10, 11, new JsonArray { "T" }, Parameters);
         var file = new LogFile();
-        Assert.Equal(@"""TL Task""|57.5|96", string.Join("|", file.Field("TaskType"), file.Field("Distance"), file.Field("DPI")));
+        Assert.Equal(@"""TL Task""|57.5|96", file.Field("TaskType", "Distance", "DPI"));
         Assert.Equal("Trial|TargetPosition|TargetResponse|Response|Correct|FixationTime|PresentationTime|HiddenTime|MaskTime|MaskHiddenTime|ResponseTime|FeedbackTime|Stimuli|Parameters", file.Columns("default"));
         Assert.Equal(@"1|2|3|4|False|5|6|7|8|9|10|11|[""T""]|{""Level"":2}", file.Rows[0]);
     }
@@ -451,7 +450,7 @@ public partial class TaskLogTests : IDisposable
     {
         new PL.YesNoTaskLog("PLYesNo1", new PLAssessmentInfo("YN"), ScriptContext).LogYesNoTrial(1, true, false, false, 2, 0.5, 0.1, 0.2, 0.3, 3, 0.4, 5, 6, 7, 0.6, 0.7, 8, 9, 10, 11, Parameters);
         var file = new LogFile();
-        Assert.Equal(@"""Yes/No Task""|57.5|96", string.Join("|", file.Field("TaskType"), file.Field("Distance"), file.Field("DPI")));
+        Assert.Equal(@"""Yes/No Task""|57.5|96", file.Field("TaskType", "Distance", "DPI"));
         Assert.Equal("Trial|Target|Response|Correct|SpatialFrequency|Contrast|Noise|Dither|Phase|FlankerSpatialFrequency|FlankerContrast|FlankerSeparation|FlankerAOrientation|FlankerBOrientation|FlankerAPhase|FlankerBPhase|FixationTime|PresentationTime|ResponseTime|FeedbackTime|Parameters", file.Columns("default"));
         Assert.Equal(@"1|True|False|False|2|0.5|0.1|0.2|0.3|3|0.4|5|6|7|0.6|0.7|8|9|10|11|{""Level"":2}", file.Rows[0]);
     }
@@ -461,7 +460,7 @@ public partial class TaskLogTests : IDisposable
     {
         new Pod.PodCustomSelectionTaskLog(new PodCustomSelectionStageInfo("Stage1"), ScriptContext).LogCustomSelectionTrial(1, 2.5, 3, Parameters);
         var file = new LogFile();
-        Assert.Equal(@"""Custom Selection""|{""Name"":""Stage1""}|{""Script"":""s1""}", string.Join("|", file.Field("TaskType"), file.Field("Parameters"), file.Field("ScriptContext")));
+        Assert.Equal(@"""Custom Selection""|{""Name"":""Stage1""}|{""Script"":""s1""}", file.Field("TaskType", "Parameters", "ScriptContext"));
         Assert.Equal("Trial|SubmissionTime|Response|Parameters", file.Columns("default"));
         Assert.Equal(@"1|2.5|3|{""Level"":2}", file.Rows[0]);
     }
@@ -471,7 +470,7 @@ public partial class TaskLogTests : IDisposable
     {
         new Pod.PodOpenIntervalTaskLog(new PodOpenIntervalStageInfo("Stage2"), ScriptContext).LogOpenIntervalTrial(1, false, true, true, 0.5, 1.5, 2.5, Parameters);
         var file = new LogFile();
-        Assert.Equal(@"""Open Interval""|{""Name"":""Stage2""}", file.Field("TaskType") + "|" + file.Field("Parameters"));
+        Assert.Equal(@"""Open Interval""|{""Name"":""Stage2""}", file.Field("TaskType", "Parameters"));
         Assert.Equal("Trial|Correct|Responsed|StimulusPresented|TrialStartTime|PresentationTime|ResponseTime|Parameters", file.Columns("default"));
         Assert.Equal(@"1|False|True|True|0.5|1.5|2.5|{""Level"":2}", file.Rows[0]);
     }
@@ -481,7 +480,7 @@ public partial class TaskLogTests : IDisposable
     {
         new Pod.PodYesNoTaskLog(new PodYesNoStageInfo("Stage3"), ScriptContext).LogYesNoTrial(1, 1, false, 1.5, 2.5, 3.5, Parameters);
         var file = new LogFile();
-        Assert.Equal(@"""Yes/No""|{""Name"":""Stage3""}", file.Field("TaskType") + "|" + file.Field("Parameters"));
+        Assert.Equal(@"""Yes/No""|{""Name"":""Stage3""}", file.Field("TaskType", "Parameters"));
         Assert.Equal("Trial|Response|IsCatch|PresentationTime|ResponseWindowStartTime|ResponseTime|Parameters", file.Columns("default"));
         Assert.Equal(@"1|1|False|1.5|2.5|3.5|{""Level"":2}", file.Rows[0]);
     }
