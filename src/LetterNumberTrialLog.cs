@@ -55,9 +55,9 @@ public class LetterNumberTrialLog : Logger
     protected override JsonObject ConstructValueMapping()
     {
         var headers = new JsonObject();
-        // The stage is written as an enum value, and this mapping lets readers turn the stored
+        // The stage is written as its enum's int value, and this mapping lets readers turn the stored
         // value back into a stage name.
-        headers.Add("stage", EnumUtility.ToJsonObject<LetterNumberSpanEngine.Stage>());
+        headers.Add("Stage", EnumUtility.ToJsonObject<LetterNumberSpanEngine.Stage>());
         return headers;
     }
 
@@ -79,7 +79,7 @@ public class LetterNumberTrialLog : Logger
         string letterInput, string numberInput, bool isCorrect, double presentationTimeStart, double presentationTimeEnd, 
         double letterStartTime, double letterEndTime, double numberStartTime, double numberEndTime, double responseTime, JsonArray keysPressed)
     {
-        PushLine("Trial", stage, trialNum, sequence, letterInput, numberInput, isCorrect, presentationTimeStart,
+        PushLine("Trial", (int)stage, trialNum, sequence, letterInput, numberInput, isCorrect, presentationTimeStart,
             presentationTimeEnd, letterStartTime, letterEndTime, numberStartTime, numberEndTime, responseTime, JsonValueToString(keysPressed));
     }
 }

@@ -298,7 +298,8 @@ public partial class TaskLogTests : IDisposable
         var file = new LogFile();
         Assert.Equal("Event|Stage|Trial|Sequence|LetterInput|NumberInput|IsCorrect|PresentationStartTime|PresentationEndTime|LetterStartTime|LetterEndTime|NumberStartTime|NumberEndTime|ResponseTime|KeysPressed", file.Columns("Trial"));
         Assert.Matches(StartRow, file.Rows[0]);
-        Assert.Equal(@"Trial|Test|2|A1B2|AB|12|True|1|2|3|4|5|6|7|[""A""]", file.Rows[1]);
+        Assert.Equal(@"{""Stage"":{""0"":""Practice"",""1"":""Test""}}", file.Field("ValueMapping"));
+        Assert.Equal(@"Trial|1|2|A1B2|AB|12|True|1|2|3|4|5|6|7|[""A""]", file.Rows[1]);
         Assert.Matches(EndRow, file.Rows[2]);
     }
 
